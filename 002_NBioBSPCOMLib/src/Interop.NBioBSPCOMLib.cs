@@ -480,4 +480,61 @@ namespace NBioBSPCOMLib
             set;
         }
     }
+
+    /// <summary>
+    /// The reader: enumeration, open and close. ErrorCode and ErrorDescription tell the outcome
+    /// of the last call.
+    /// </summary>
+    public interface IDevice
+    {
+        int ErrorCode { get; }
+        string ErrorDescription { get; }
+        int EnumCount { get; }
+        int OpenedDeviceID { get; }
+        void Enumerate();
+        [System.Runtime.CompilerServices.SpecialName]
+        string get_EnumDeviceName(int nIndex);
+        [System.Runtime.CompilerServices.SpecialName]
+        int get_EnumDeviceNameID(int nIndex);
+        [System.Runtime.CompilerServices.SpecialName]
+        int get_EnumDeviceInstance(int nIndex);
+        [System.Runtime.CompilerServices.SpecialName]
+        int get_MakeDeviceID(int nNameID, int nInstance);
+        void Open(int nDeviceID);
+        void Close(int nDeviceID);
+    }
+
+    /// <summary>
+    /// Capture from the opened reader; FIR holds the captured fingerprint as a byte array.
+    /// </summary>
+    public interface IExtraction
+    {
+        int ErrorCode { get; }
+        string ErrorDescription { get; }
+        int WindowStyle { get; set; }
+        object FIR { get; }
+        void Capture(int nPurpose);
+    }
+
+    /// <summary>
+    /// One-to-one verification of two FIRs; MatchingResult is 1 when they match.
+    /// </summary>
+    public interface IMatching
+    {
+        int ErrorCode { get; }
+        string ErrorDescription { get; }
+        int MatchingResult { get; }
+        int ExistPayload { get; }
+        string TextEncodePayload { get; }
+        void VerifyMatch(object capturedFIR, object storedFIR);
+    }
+
+    /// <summary>
+    /// Builds a FIR from a raw image whose width and height are given beside it.
+    /// </summary>
+    public interface IFPData
+    {
+        object FIR { get; }
+        void ImportImage(int nImageWidth, int nImageHeight, object RawImage);
+    }
 }
