@@ -1,4 +1,5 @@
 using System;
+using NITGEN.SDK.NBioScan;
 using RN.Faturamento;
 using RN.Pessoa;
 
@@ -14,8 +15,9 @@ namespace Examples
             switch (args.Length > 0 ? args[0] : "")
             {
                 case "rn": Rn(); return 0;
+                case "nbioscan": NBioScanExample(); return 0;
                 default:
-                    Console.WriteLine("usage: Examples.exe rn");
+                    Console.WriteLine("usage: Examples.exe rn | nbioscan");
                     return 1;
             }
         }
@@ -32,6 +34,51 @@ namespace Examples
             pessoa.Nome = "Maria Silva";
             pessoa.GetNome();
             Console.WriteLine("Aluno: " + pessoa.Nome);
+        }
+
+        static void Show(string step, uint result)
+        {
+            Console.WriteLine(step + ": " + NBioScan.Error.GetErrorDescription(result));
+        }
+
+        static void NBioScanExample()
+        {
+            NBioScan scan = new NBioScan();
+            Show("init", scan.m_dwResult);
+            NBioScan.Type.VERSION version;
+            Show("version " + (scan.GetVersion(out version) == 0 ? version.Major + "." + version.Minor : ""), scan.m_dwResult);
+            uint count;
+            short[] ids;
+            NBioScan.Type.DEVICE_INFO_EX[] infos;
+            scan.EnumerateDevice(out count, out ids, out infos);
+            Show("enumerate: " + count + " device(s), first " + (count > 0 ? infos[0].Name + " id " + ids[0] : "none"), scan.m_dwResult);
+            Show("open", scan.OpenDevice(NBioScan.Type.DEVICE_ID.AUTO));
+
+            NBioScan.Type.CAPTURED_IMAGE first, second;
+            Show("capture", scan.Capture(out first, new NBioScan.Type.CAPTURE_OPTION()));
+            if (first == null)
+                return;
+            Console.WriteLine("image " + first.Width + " x " + first.Height);
+            NBioScan.Type.QUALITY_INFO_0 quality;
+            Show("quality " + (scan.GetQualityInfo(first, out quality) == 0 ? quality.FingerCount + " finger(s), first " + quality.Quality[0] : ""), scan.m_dwResult);
+
+            NBioScan.Type.PROCESS_OPTION option = new NBioScan.Type.PROCESS_OPTION();
+            option.TemplateType = NBioScan.Type.TEMPLATE_TYPE.ISO;
+            option.FingerID[0] = NBioScan.Type.FINGER_ID.RIGHT_INDEX;
+            NBioScan.Type.TEMPLATES_DATA stored, processed;
+            Show("process", scan.Process(option, first, out stored));
+            scan.Capture(out second, new NBioScan.Type.CAPTURE_OPTION());
+            Show("process a second capture", scan.Process(option, second, out processed));
+            if (stored != null && processed != null)
+            {
+                int score, hits;
+                uint result = scan.CompareTwo(stored.TemplateType, stored.TemplateData[0], processed.TemplateType, processed.TemplateData[0], NBioScan.Type.SECURITY_LEVEL.NORMAL, out score, out hits);
+                Show("compare: score " + score + ", " + hits + " hits", result);
+            }
+
+            NBioScan.Type.SEGMENT_IMAGES segments;
+            Show("segment " + (scan.SegmentImage(first, 200, 300, out segments) == 0 ? segments.ImageCount + " image(s)" : ""), scan.m_dwResult);
+            Show("close", scan.CloseDevice(scan.GetOpenedDeviceID()));
         }
     }
 }
