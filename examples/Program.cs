@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using EComerce;
 using NITGEN.SDK.NBioScan;
 using RN.Faturamento;
 using RN.Pessoa;
@@ -16,8 +18,9 @@ namespace Examples
             {
                 case "rn": Rn(); return 0;
                 case "nbioscan": NBioScanExample(); return 0;
+                case "ecomerce": EComerceExample(); return 0;
                 default:
-                    Console.WriteLine("usage: Examples.exe rn | nbioscan");
+                    Console.WriteLine("usage: Examples.exe rn | nbioscan | ecomerce");
                     return 1;
             }
         }
@@ -79,6 +82,40 @@ namespace Examples
             NBioScan.Type.SEGMENT_IMAGES segments;
             Show("segment " + (scan.SegmentImage(first, 200, 300, out segments) == 0 ? segments.ImageCount + " image(s)" : ""), scan.m_dwResult);
             Show("close", scan.CloseDevice(scan.GetOpenedDeviceID()));
+        }
+
+        /// <summary>Needs the SQL Server stand-in: mono stubs/SqlServer/bin/SqlServer.exe</summary>
+        static void EComerceExample()
+        {
+            using (ComercioEntities comercio = new ComercioEntities())
+            {
+                int id = (comercio.Categoria.Max(c => (int?)c.CategoriaID) ?? 0) + 1;
+                Categoria categoria = Categoria.CreateCategoria(id, "Informática " + id);
+                SUBCATEGORIA subcategoria = SUBCATEGORIA.CreateSUBCATEGORIA(id, "Leitores biométricos");
+                subcategoria.Categoria = categoria;
+                PRODUTOS produto = PRODUTOS.CreatePRODUTOS(0, "Leitor de digital", 199.90m, "UN", true);
+                produto.SUBCATEGORIA = subcategoria;
+                comercio.AddToCategoria(categoria);
+                comercio.AddToSUBCATEGORIA(subcategoria);
+                comercio.AddToPRODUTOS(produto);
+                comercio.AddToUsuario(Usuario.CreateUsuario(id, "Maria Silva", "maria", "1234", true));
+                comercio.SaveChanges();
+                Console.WriteLine("saved category " + id + ", product " + produto.IDPRODUTO + " and user maria (password 1234)");
+            }
+            using (ComercioEntities comercio = new ComercioEntities())
+            {
+                foreach (PRODUTOS produto in comercio.PRODUTOS.ToList())
+                {
+                    produto.SUBCATEGORIAReference.Load();
+                    produto.SUBCATEGORIA.CategoriaReference.Load();
+                    Console.WriteLine("product " + produto.IDPRODUTO + " " + produto.NOME + " " + produto.PRECOSEMCOMISSAO + " " + produto.UNIDADE
+                        + " in " + produto.SUBCATEGORIA.NOME + " / " + produto.SUBCATEGORIA.Categoria.Nome);
+                }
+                foreach (Categoria categoria in comercio.Categoria.Include("SUBCATEGORIA.PRODUTOS"))
+                    Console.WriteLine("category " + categoria.Nome + ": " + categoria.SUBCATEGORIA.Count + " subcategory(ies), "
+                        + categoria.SUBCATEGORIA.Sum(s => s.PRODUTOS.Count) + " product(s)");
+                Console.WriteLine("users: " + string.Join(", ", comercio.Usuario.Select(u => u.Login).ToArray()));
+            }
         }
     }
 }

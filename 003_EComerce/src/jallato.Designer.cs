@@ -1,5 +1,9 @@
 #pragma warning disable 1591
 
+[assembly: global::System.Data.Objects.DataClasses.EdmSchemaAttribute()]
+[assembly: global::System.Data.Objects.DataClasses.EdmRelationshipAttribute("ComercioModel", "FK_SUBCATEGORIA_Categoria", "Categoria", global::System.Data.Metadata.Edm.RelationshipMultiplicity.One, typeof(EComerce.Categoria), "SUBCATEGORIA", global::System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(EComerce.SUBCATEGORIA))]
+[assembly: global::System.Data.Objects.DataClasses.EdmRelationshipAttribute("ComercioModel", "FK_PRODUTOS_SUBCATEGORIA", "SUBCATEGORIA", global::System.Data.Metadata.Edm.RelationshipMultiplicity.ZeroOrOne, typeof(EComerce.SUBCATEGORIA), "PRODUTOS", global::System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(EComerce.PRODUTOS))]
+
 namespace EComerce
 {
     #region Contexts

@@ -1,0 +1,41 @@
+-- Comercio database: the tables and columns used by the EComerce model (jallato.Designer.cs),
+-- the VendasComercio login page (USUARIO) and the WebServiceBelbetro service (PRODUTOS, SUBCATEGORIA).
+CREATE TABLE [Categoria] (
+    [CategoriaID] INT NOT NULL PRIMARY KEY,
+    [Nome] NVARCHAR(100) NOT NULL
+);
+
+CREATE TABLE [SUBCATEGORIA] (
+    [SUBCATEGORIAID] INT NOT NULL PRIMARY KEY,
+    [NOME] NVARCHAR(100) NOT NULL,
+    [CategoriaID] INT NOT NULL,
+    CONSTRAINT [FK_SUBCATEGORIA_Categoria] FOREIGN KEY ([CategoriaID]) REFERENCES [Categoria] ([CategoriaID])
+);
+
+CREATE TABLE [PRODUTOS] (
+    [IDPRODUTO] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [NOME] NVARCHAR(100) NOT NULL,
+    [PRECOSEMCOMISSAO] DECIMAL(18,2) NOT NULL,
+    [PRECOUNITARIO] DECIMAL(18,2) NULL,
+    [UNIDADE] NVARCHAR(10) NOT NULL,
+    [ATIVO] BIT NOT NULL,
+    [SUBCATEGORIAID] INT NULL,
+    [FOTO] NVARCHAR(200) NULL,
+    CONSTRAINT [FK_PRODUTOS_SUBCATEGORIA] FOREIGN KEY ([SUBCATEGORIAID]) REFERENCES [SUBCATEGORIA] ([SUBCATEGORIAID])
+);
+
+CREATE TABLE [sysdiagrams] (
+    [name] NVARCHAR(128) NOT NULL,
+    [principal_id] INT NOT NULL,
+    [diagram_id] INT NOT NULL PRIMARY KEY,
+    [version] INT NULL,
+    [definition] VARBINARY(8000) NULL
+);
+
+CREATE TABLE [USUARIO] (
+    [PessoaID] INT NOT NULL PRIMARY KEY,
+    [Nome] NVARCHAR(100) NOT NULL,
+    [Login] VARCHAR(50) NOT NULL,
+    [Senha] VARCHAR(50) NOT NULL,
+    [Ativo] BIT NOT NULL
+);
