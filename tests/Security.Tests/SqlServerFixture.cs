@@ -39,13 +39,17 @@ namespace Security.Tests
 
         /// <summary>
         /// The ComercioEntities connection string of the tests' config (read from the file, as the
-        /// runner under Mono does not hand it to the test domain), pointed at this fixture's port.
+        /// runner under Mono does not hand it to the test domain); it points at run-web.sh's stand-in.
         /// </summary>
+        public static string ConfigConnectionString => ConfigurationManager.OpenExeConfiguration(typeof(SqlServerFixture).Assembly.Location)
+            .ConnectionStrings.ConnectionStrings["ComercioEntities"].ConnectionString;
+
+        /// <summary>The same, pointed at this fixture's port.</summary>
         public string EntityConnectionString
         {
             get
             {
-                EntityConnectionStringBuilder entity = new EntityConnectionStringBuilder(ConfigurationManager.OpenExeConfiguration(typeof(SqlServerFixture).Assembly.Location).ConnectionStrings.ConnectionStrings["ComercioEntities"].ConnectionString);
+                EntityConnectionStringBuilder entity = new EntityConnectionStringBuilder(ConfigConnectionString);
                 SqlConnectionStringBuilder sql = new SqlConnectionStringBuilder(entity.ProviderConnectionString) { DataSource = "127.0.0.1," + Port };
                 entity.ProviderConnectionString = sql.ConnectionString;
                 return entity.ConnectionString;
