@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.Services;
 using System.ComponentModel;
+using EComerce.WebServiceBelbetro;
 
 namespace WebServiceBelbetro
 {

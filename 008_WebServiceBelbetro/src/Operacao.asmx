@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="Operacao.asmx.cs" Class="WebServiceBelbetro.Operacao" %>
