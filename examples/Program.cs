@@ -107,9 +107,13 @@ namespace Examples
                 foreach (PRODUTOS produto in comercio.PRODUTOS.ToList())
                 {
                     produto.SUBCATEGORIAReference.Load();
-                    produto.SUBCATEGORIA.CategoriaReference.Load();
-                    Console.WriteLine("product " + produto.IDPRODUTO + " " + produto.NOME + " " + produto.PRECOSEMCOMISSAO + " " + produto.UNIDADE
-                        + " in " + produto.SUBCATEGORIA.NOME + " / " + produto.SUBCATEGORIA.Categoria.Nome);
+                    string lugar = "no subcategory";
+                    if (produto.SUBCATEGORIA != null)
+                    {
+                        produto.SUBCATEGORIA.CategoriaReference.Load();
+                        lugar = produto.SUBCATEGORIA.NOME + " / " + produto.SUBCATEGORIA.Categoria.Nome;
+                    }
+                    Console.WriteLine("product " + produto.IDPRODUTO + " " + produto.NOME + " " + produto.PRECOSEMCOMISSAO + " " + produto.UNIDADE + " in " + lugar);
                 }
                 foreach (Categoria categoria in comercio.Categoria.Include("SUBCATEGORIA.PRODUTOS"))
                     Console.WriteLine("category " + categoria.Nome + ": " + categoria.SUBCATEGORIA.Count + " subcategory(ies), "
