@@ -494,13 +494,13 @@ namespace SqlServer
         public string Unicode(int chars) => Encoding.Unicode.GetString(Bytes(chars * 2));
         public void SkipAllHeaders() { position += BitConverter.ToInt32(data, position); }
 
-        /// <summary>A parameter: its TYPE_INFO, then its value.</summary>
+        /// <summary>A parameter of a type that the callers send: its TYPE_INFO, then its value.</summary>
         public object Value()
         {
             byte type = Byte();
             switch (type)
             {
-                case 0x26: case 0x68: case 0x6D: case 0x6F: case 0x6E: case 0x24:
+                case 0x26: case 0x68:
                     {
                         Byte();
                         int length = Byte();
@@ -508,13 +508,6 @@ namespace SqlServer
                             return DBNull.Value;
                         byte[] b = Bytes(length);
                         if (type == 0x68) return b[0] != 0;
-                        if (type == 0x24) return new Guid(b);
-                        if (type == 0x6D) return length == 4 ? (object)BitConverter.ToSingle(b, 0) : BitConverter.ToDouble(b, 0);
-                        if (type == 0x6F)
-                            return length == 4 ? new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2))
-                                : new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(b, 0)).AddMilliseconds(BitConverter.ToUInt32(b, 4) * 10 / 3.0);
-                        if (type == 0x6E)
-                            return (length == 4 ? BitConverter.ToInt32(b, 0) : ((long)BitConverter.ToInt32(b, 0) << 32) | BitConverter.ToUInt32(b, 4)) / 10000m;
                         return length == 1 ? b[0] : length == 2 ? BitConverter.ToInt16(b, 0) : length == 4 ? BitConverter.ToInt32(b, 0) : (object)BitConverter.ToInt64(b, 0);
                     }
                 case 0x6A: case 0x6C:
@@ -560,19 +553,7 @@ namespace SqlServer
                         return type == 0xE7 || type == 0xEF ? Encoding.Unicode.GetString(b) : Encoding.GetEncoding(1252).GetString(b);
                     }
                 default:
-                    {
-                        // Fixed-length types: INT1, BIT, INT2, INT4, INT8, FLT8.
-                        switch (type)
-                        {
-                            case 0x30: return Byte();
-                            case 0x32: return Byte() != 0;
-                            case 0x34: return (short)UInt16();
-                            case 0x38: return BitConverter.ToInt32(Bytes(4), 0);
-                            case 0x7F: return BitConverter.ToInt64(Bytes(8), 0);
-                            case 0x3E: return BitConverter.ToDouble(Bytes(8), 0);
-                            default: throw new NotSupportedException("TDS type 0x" + type.ToString("X2"));
-                        }
-                    }
+                    throw new NotSupportedException("TDS type 0x" + type.ToString("X2"));
             }
         }
     }
