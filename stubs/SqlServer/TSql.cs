@@ -12,6 +12,7 @@ namespace SqlServer
         static readonly Regex NationalLiteral = new Regex(@"(?<![\w'])N'", Options);
         static readonly Regex Dbo = new Regex(@"\[dbo\]\.|\bdbo\.", Options);
         static readonly Regex InsertWithoutInto = new Regex(@"\binsert\s+(?!into\b)", Options);
+        static readonly Regex DeleteWithoutFrom = new Regex(@"\bdelete\s+(?!from\b)", Options);
         static readonly Regex Identity = new Regex(@"\bINT\s+IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)", Options);
         static readonly Regex Top = new Regex(@"\bTOP\s*(?:\(\s*(\d+)\s*\)|(\d+))", Options);
         static readonly Regex ConvertInt = new Regex(@"\bCONVERT\s*\(\s*Int\s*,", Options);
@@ -24,6 +25,7 @@ namespace SqlServer
             string sql = NationalLiteral.Replace(batch, "'");
             sql = Dbo.Replace(sql, "");
             sql = InsertWithoutInto.Replace(sql, "insert into ");
+            sql = DeleteWithoutFrom.Replace(sql, "delete from ");
             sql = Identity.Replace(sql, "INTEGER");
             sql = Regex.Replace(sql, @"@@ROWCOUNT", "changes()", Options);
             sql = Regex.Replace(sql, @"\bSCOPE_IDENTITY\s*\(\s*\)", "last_insert_rowid()", Options);

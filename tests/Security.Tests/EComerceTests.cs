@@ -78,6 +78,27 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void DeleteObjectRemovesTheRow()
+        {
+            using (ComercioEntities comercio = Open())
+            {
+                comercio.AddToPRODUTOS(PRODUTOS.CreatePRODUTOS(0, "Sensor", 5m, "UN", true));
+                comercio.AddToPRODUTOS(PRODUTOS.CreatePRODUTOS(0, "Scanner", 7m, "UN", true));
+                comercio.SaveChanges();
+            }
+            using (ComercioEntities comercio = Open())
+            {
+                comercio.DeleteObject(comercio.PRODUTOS.First(p => p.NOME == "Sensor"));
+                comercio.SaveChanges();
+            }
+            using (ComercioEntities comercio = Open())
+            {
+                Assert.False(comercio.PRODUTOS.Any(p => p.NOME == "Sensor"));
+                Assert.True(comercio.PRODUTOS.Any(p => p.NOME == "Scanner"));
+            }
+        }
+
+        [Fact]
         public void AQueryThatFindsNothing()
         {
             using (ComercioEntities comercio = Open())
