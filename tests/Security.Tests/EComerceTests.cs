@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
@@ -93,8 +94,9 @@ namespace Security.Tests
             }
             using (ComercioEntities comercio = Open())
             {
-                Assert.False(comercio.PRODUTOS.Any(p => p.NOME == "Sensor"));
-                Assert.True(comercio.PRODUTOS.Any(p => p.NOME == "Scanner"));
+                List<string> nomes = comercio.PRODUTOS.Select(p => p.NOME).ToList();
+                Assert.DoesNotContain("Sensor", nomes);
+                Assert.Contains("Scanner", nomes);
             }
         }
 
