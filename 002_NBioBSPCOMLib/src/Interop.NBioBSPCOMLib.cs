@@ -534,6 +534,8 @@ namespace NBioBSPCOMLib
     /// </summary>
     public interface IFPData
     {
+        int ErrorCode { get; }
+        string ErrorDescription { get; }
         object FIR { get; }
         void ImportImage(int nImageWidth, int nImageHeight, object RawImage);
     }

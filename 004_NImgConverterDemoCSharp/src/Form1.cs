@@ -109,10 +109,10 @@ namespace NImgConverterDemoCSharp
                 // The file is imported with the current image's width and height, so it must hold
                 // a raw image of exactly that size to be read correctly.
                 this.objFPData.ImportImage(this.objFPImage.ImageWidth, this.objFPImage.ImageHeight, this.m_rawData);
-                if (this.objFPImage.ErrorCode != 0)
+                if (this.objFPData.ErrorCode != 0)
                 {
                     StatusBarPanel labStatus = this.labStatus;
-                    labStatus.Text = "Image Export Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
+                    labStatus.Text = "Image Export Failed! - " + this.objFPData.ErrorDescription + " [" + this.objFPData.ErrorCode + "]";
                 }
                 else
                 {
@@ -128,10 +128,10 @@ namespace NImgConverterDemoCSharp
                     else
                     {
                         this.objFPData.ImportImage(this.objFPImage.ImageWidth, this.objFPImage.ImageHeight, imageDataFromFile);
-                        if (this.objFPImage.ErrorCode != 0)
+                        if (this.objFPData.ErrorCode != 0)
                         {
                             StatusBarPanel labStatus3 = this.labStatus;
-                            labStatus3.Text = "Image Export Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
+                            labStatus3.Text = "Image Export Failed! - " + this.objFPData.ErrorDescription + " [" + this.objFPData.ErrorCode + "]";
                         }
                         else
                         {
@@ -281,6 +281,7 @@ namespace NImgConverterDemoCSharp
             }
             else
             {
+                byte[] lastRawData = this.m_rawData;
                 if (this.m_rawData != null)
                 {
                     this.m_rawData = null;
@@ -290,6 +291,7 @@ namespace NImgConverterDemoCSharp
                 this.m_rawData = (byte[])this.objFPImage.ConvertWsqToRaw(this.m_wsqData.Length, this.m_wsqData);
                 if (this.objFPImage.ErrorCode != 0)
                 {
+                    this.m_rawData = lastRawData;
                     StatusBarPanel labStatus = this.labStatus;
                     labStatus.Text = "ConvertWsqToRaw Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
                 }
@@ -313,6 +315,7 @@ namespace NImgConverterDemoCSharp
             }
             else
             {
+                byte[] lastRawData = this.m_rawData;
                 if (this.m_rawData != null)
                 {
                     this.m_rawData = null;
@@ -321,6 +324,7 @@ namespace NImgConverterDemoCSharp
                 this.m_rawData = (byte[])this.objFPImage.ConvertBmpToRaw(this.m_bmpData.Length, this.m_bmpData);
                 if (this.objFPImage.ErrorCode != 0)
                 {
+                    this.m_rawData = lastRawData;
                     StatusBarPanel labStatus = this.labStatus;
                     labStatus.Text = "ConvertBmpToRaw Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
                 }
@@ -344,6 +348,7 @@ namespace NImgConverterDemoCSharp
             }
             else
             {
+                byte[] lastRawData = this.m_rawData;
                 if (this.m_rawData != null)
                 {
                     this.m_rawData = null;
@@ -352,6 +357,7 @@ namespace NImgConverterDemoCSharp
                 this.m_rawData = (byte[])this.objFPImage.ConvertJpgToRaw(this.m_jpgData.Length, this.m_jpgData);
                 if (this.objFPImage.ErrorCode != 0)
                 {
+                    this.m_rawData = lastRawData;
                     StatusBarPanel labStatus = this.labStatus;
                     labStatus.Text = "ConvertJpgToRaw Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
                 }

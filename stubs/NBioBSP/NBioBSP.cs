@@ -2,7 +2,7 @@
 // One virtual reader: Capture makes the same fingerprint-like grey image each time and wraps it with
 // its size in a FIR; BMP (8-bit grey) and JPEG (System.Drawing) are real encodings; WSQ has no served
 // codec, so its stand-in is a plain container of the pixels; VerifyMatch compares the two images.
-// ErrorCode and ErrorDescription, shared by the objects of one NBioBSP, tell the last call's outcome.
+// Each object's ErrorCode and ErrorDescription tell the outcome of its own last call.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -25,8 +25,6 @@ namespace NBioBSPCOMLib
         internal const int Height = 292;
         static readonly byte[] WsqMagic = { (byte)'W', (byte)'S', (byte)'Q', 0 };
 
-        internal int errorCode;
-        internal string errorDescription = "";
         internal int openedDeviceID;
         internal byte[] capturedFIR;
 
@@ -44,17 +42,6 @@ namespace NBioBSPCOMLib
         public object Matching { get; }
         public object FPData { get; }
         public object FPImage { get; }
-
-        internal void Fail(int code, string description)
-        {
-            errorCode = code;
-            errorDescription = description;
-        }
-
-        internal void Succeed()
-        {
-            Fail(ERROR_NONE, "No error");
-        }
 
         /// <summary>A FIR here is the image's width and height (4 bytes each) and its pixels.</summary>
         internal static byte[] MakeFIR(int width, int height, byte[] pixels)
@@ -198,7 +185,7 @@ namespace NBioBSPCOMLib
         }
     }
 
-    /// <summary>Error state shared by the objects of one NBioBSP.</summary>
+    /// <summary>The reader state of one NBioBSP, and this object's own error state.</summary>
     public abstract class NBioBSPObject
     {
         internal readonly NBioBSP bsp;
@@ -208,8 +195,19 @@ namespace NBioBSPCOMLib
             this.bsp = bsp;
         }
 
-        public int ErrorCode => bsp.errorCode;
-        public string ErrorDescription => bsp.errorDescription;
+        public int ErrorCode { get; private set; }
+        public string ErrorDescription { get; private set; } = "";
+
+        internal void Fail(int code, string description)
+        {
+            ErrorCode = code;
+            ErrorDescription = description;
+        }
+
+        internal void Succeed()
+        {
+            Fail(NBioBSP.ERROR_NONE, "No error");
+        }
     }
 
     public class DeviceObject : NBioBSPObject, IDevice
@@ -224,7 +222,7 @@ namespace NBioBSPCOMLib
         public void Enumerate()
         {
             enumCount = 1;
-            bsp.Succeed();
+            Succeed();
         }
 
         public string get_EnumDeviceName(int nIndex) => nIndex == 0 ? "Virtual Reader" : null;
@@ -236,22 +234,22 @@ namespace NBioBSPCOMLib
         {
             if (nDeviceID != NBioBSP.AutoDetect && nDeviceID != get_MakeDeviceID(NBioBSP.ReaderNameID, NBioBSP.ReaderInstance))
             {
-                bsp.Fail(NBioBSP.ERROR_INVALID_DEVICE_ID, "Unknown device id");
+                Fail(NBioBSP.ERROR_INVALID_DEVICE_ID, "Unknown device id");
                 return;
             }
             bsp.openedDeviceID = get_MakeDeviceID(NBioBSP.ReaderNameID, NBioBSP.ReaderInstance);
-            bsp.Succeed();
+            Succeed();
         }
 
         public void Close(int nDeviceID)
         {
             if (bsp.openedDeviceID == 0 || nDeviceID != bsp.openedDeviceID)
             {
-                bsp.Fail(NBioBSP.ERROR_DEVICE_NOT_OPENED, "Device is not opened");
+                Fail(NBioBSP.ERROR_DEVICE_NOT_OPENED, "Device is not opened");
                 return;
             }
             bsp.openedDeviceID = 0;
-            bsp.Succeed();
+            Succeed();
         }
     }
 
@@ -266,11 +264,11 @@ namespace NBioBSPCOMLib
         {
             if (bsp.openedDeviceID == 0)
             {
-                bsp.Fail(NBioBSP.ERROR_DEVICE_NOT_OPENED, "Device is not opened");
+                Fail(NBioBSP.ERROR_DEVICE_NOT_OPENED, "Device is not opened");
                 return;
             }
             bsp.capturedFIR = NBioBSP.MakeFIR(NBioBSP.Width, NBioBSP.Height, NBioBSP.FingerImage());
-            bsp.Succeed();
+            Succeed();
         }
     }
 
@@ -293,7 +291,7 @@ namespace NBioBSPCOMLib
             byte[] a = NBioBSP.ReadFIR(capturedFIR, out w1, out h1), b = NBioBSP.ReadFIR(storedFIR, out w2, out h2);
             if (a == null || b == null)
             {
-                bsp.Fail(NBioBSP.ERROR_INVALID_PARAM, "Data is not a FIR");
+                Fail(NBioBSP.ERROR_INVALID_PARAM, "Data is not a FIR");
                 return;
             }
             if (w1 == w2 && h1 == h2)
@@ -303,7 +301,7 @@ namespace NBioBSPCOMLib
                     difference += Math.Abs(a[i] - b[i]);
                 MatchingResult = difference < 16L * a.Length ? 1 : 0;
             }
-            bsp.Succeed();
+            Succeed();
         }
     }
 
@@ -317,11 +315,11 @@ namespace NBioBSPCOMLib
         {
             if (!NBioBSP.IsRaw(nImageWidth, nImageHeight, RawImage))
             {
-                bsp.Fail(NBioBSP.ERROR_INVALID_PARAM, "Data is not a raw image of that size");
+                Fail(NBioBSP.ERROR_INVALID_PARAM, "Data is not a raw image of that size");
                 return;
             }
             FIR = NBioBSP.MakeFIR(nImageWidth, nImageHeight, (byte[])RawImage);
-            bsp.Succeed();
+            Succeed();
         }
     }
 
@@ -340,7 +338,7 @@ namespace NBioBSPCOMLib
             byte[] pixels = NBioBSP.ReadFIR(bsp.capturedFIR, out width, out height);
             if (pixels == null)
             {
-                bsp.Fail(NBioBSP.ERROR_FUNCTION_FAIL, "No fingerprint has been captured");
+                Fail(NBioBSP.ERROR_FUNCTION_FAIL, "No fingerprint has been captured");
                 return;
             }
             Set(width, height, pixels);
@@ -357,7 +355,7 @@ namespace NBioBSPCOMLib
         {
             if (nQuality < 1 || nQuality > 100)
             {
-                bsp.Fail(NBioBSP.ERROR_INVALID_PARAM, "JPEG quality must be 1 to 100");
+                Fail(NBioBSP.ERROR_INVALID_PARAM, "JPEG quality must be 1 to 100");
                 return null;
             }
             return NBioBSP.IsRaw(ImageWidth, ImageHeight, RawImage) ? Done(NBioBSP.EncodeJpeg(ImageWidth, ImageHeight, (byte[])RawImage, nQuality)) : NotRaw();
@@ -391,18 +389,18 @@ namespace NBioBSPCOMLib
             ImageWidth = width;
             ImageHeight = height;
             rawData = pixels;
-            bsp.Succeed();
+            Succeed();
         }
 
         object Done(byte[] data)
         {
-            bsp.Succeed();
+            Succeed();
             return data;
         }
 
         object NotRaw()
         {
-            bsp.Fail(NBioBSP.ERROR_INVALID_PARAM, "Data is not a raw image of the given size");
+            Fail(NBioBSP.ERROR_INVALID_PARAM, "Data is not a raw image of the given size");
             return null;
         }
 
@@ -410,7 +408,7 @@ namespace NBioBSPCOMLib
         {
             if (pixels == null)
             {
-                bsp.Fail(NBioBSP.ERROR_INVALID_PARAM, failure);
+                Fail(NBioBSP.ERROR_INVALID_PARAM, failure);
                 return null;
             }
             Set(width, height, pixels);
@@ -420,7 +418,7 @@ namespace NBioBSPCOMLib
         // The members below are not used by the demo; they answer "not supported".
         object Unsupported()
         {
-            bsp.Fail(NBioBSP.ERROR_FUNCTION_FAIL, "Not supported by the stand-in reader");
+            Fail(NBioBSP.ERROR_FUNCTION_FAIL, "Not supported by the stand-in reader");
             return null;
         }
 

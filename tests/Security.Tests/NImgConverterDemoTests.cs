@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -91,6 +92,42 @@ namespace Security.Tests
             form.objMatching.VerifyMatch(fir, form.objFPData.FIR);
             return form.objMatching.MatchingResult;
         }
+
+        [Fact]
+        public void RawToFIRSaysWhenTheChosenFileIsNotARawImageOfThatSize()
+        {
+            Press("buttonOpen_Click");
+            Press("buttonCapture_Click");
+            Press("buttonFIRtoRaw_Click");
+            Press("buttonRawToBmp_Click");
+            Assert.Equal("Image Export Failed! - Data is not a raw image of that size [2]", RawToFIRWith("RawToBmpData.bmp"));
+        }
+
+        /// <summary>Presses Raw to FIR, picks the file in its dialog and closes any message box.</summary>
+        string RawToFIRWith(string file)
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open != form && open.Visible).ToList())
+                {
+                    ComboBox name = Controls(dialog).OfType<ComboBox>().FirstOrDefault(box => box.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (name == null)
+                    {
+                        dialog.Close();
+                        continue;
+                    }
+                    name.Text = Path.GetFullPath(file);
+                    Controls(dialog).OfType<Button>().First(button => button.Text == "Open").PerformClick();
+                }
+            };
+            timer.Start();
+            string status = PressFor("buttonRawToFIR_Click");
+            timer.Stop();
+            return status;
+        }
+
+        static IEnumerable<Control> Controls(Control parent) => parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Controls(child)));
 
         [Fact]
         public void EachStepSaysWhatIsMissing()
