@@ -64,11 +64,13 @@ namespace NITGEN.SDK.NBioScan
 
             this.m_dwResult = 0;
             // As in Capture, the managed class is marshalled to its native form and read back as
-            // the internal struct; AdjustOption keeps the delegate alive during the call.
+            // the internal struct; the GC.KeepAlive after the call keeps AdjustOption and its
+            // delegate alive until the call returns.
             Byte* adjustOptionPtr = stackalloc Byte[Marshal.SizeOf(typeof(_NBioScan_ADJUST_OPTION))];
             Marshal.StructureToPtr(AdjustOption, (IntPtr)adjustOptionPtr, false);
             _NBioScan_ADJUST_OPTION mAdjustOption = (_NBioScan_ADJUST_OPTION)Marshal.PtrToStructure((IntPtr)adjustOptionPtr, typeof(_NBioScan_ADJUST_OPTION));
             this.m_dwResult = NBioScan_AdjustDevice(this.m_hNBioScan, &mAdjustOption);
+            GC.KeepAlive(AdjustOption);
             return this.m_dwResult;
         }
 

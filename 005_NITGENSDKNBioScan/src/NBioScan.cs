@@ -743,14 +743,15 @@ namespace NITGEN.SDK.NBioScan
             // CAPTURE_OPTION can overrun this buffer.
             Byte* captureOptionPtr = stackalloc Byte[50];
             // Marshalling turns the CallBackFunction delegate into a native function pointer; the
-            // CaptureOption object must stay referenced until capture returns, or the delegate can
-            // be collected while native code still calls it.
+            // GC.KeepAlive after the capture keeps CaptureOption referenced until capture returns,
+            // so the delegate is not collected while native code still calls it.
             Marshal.StructureToPtr(CaptureOption, (IntPtr)captureOptionPtr, true);
             // The managed class and the internal struct must keep the same field order and types,
             // because the bytes written from one are read back as the other.
             mNBioScan_CaptureOption = (_NBioScan_CAPTURE_OPTION)Marshal.PtrToStructure((IntPtr)captureOptionPtr, typeof(_NBioScan_CAPTURE_OPTION));
             _NBioScan_CAPTURED_IMAGE* tempCapImage = stackalloc _NBioScan_CAPTURED_IMAGE[1];
             this.m_dwResult = NBioScan_Capture(this.m_hNBioScan, tempCapImage, &mNBioScan_CaptureOption);
+            GC.KeepAlive(CaptureOption);
             if (this.m_dwResult == Error.NONE)
             {
                 // Width times Height is computed in UInt32 before the cast, so sizes above
