@@ -17,7 +17,7 @@ trap 'exit 0' INT TERM
 
 mono stubs/SqlServer/bin/SqlServer.exe 1433 "$here/Comercio.db" &
 pids+=($!)
-fastcgi-mono-server4 "/applications=127.0.0.1:8080:/:$here/007_VendasComercio/src,127.0.0.1:8081:/:$here/008_WebServiceBelbetro/src" \
+fastcgi-mono-server4 "/applications=127.0.0.1:8080:/:$here/VendasComercio/src,127.0.0.1:8081:/:$here/WebServiceBelbetro/src" \
   /socket=tcp:127.0.0.1:9000 > .web/fastcgi.log 2>&1 &
 pids+=($!)
 nginx -p "$here/" -c nginx.conf &

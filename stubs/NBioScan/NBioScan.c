@@ -2,7 +2,7 @@
  * One virtual scanner and the state that the wrapper's calls read and write: init info, the opened
  * device, device info and 256 data bytes per library handle. Capture makes an image of the device's
  * flat size; Process, CompareTwo, SegmentImage and GetQualityInfo work on the image's pixels.
- * Structures are laid out as the wrapper's internal ones (005_NITGENSDKNBioScan/src/NBioScan.cs).
+ * Structures are laid out as the wrapper's internal ones (NITGEN.SDK.NBioScan/src/NBioScan.cs).
  * Built by gcc during the build into libNBioScan.so, which Mono finds for DllImport("NBioScan.dll"). */
 #include <stdint.h>
 #include <stdlib.h>
