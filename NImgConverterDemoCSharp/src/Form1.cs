@@ -61,8 +61,7 @@ namespace NImgConverterDemoCSharp
             this.objExtraction.Capture(1);
             if (this.objExtraction.ErrorCode != 0)
             {
-                StatusBarPanel labStatus = this.labStatus;
-                labStatus.Text = "Capture Failed! - " + this.objExtraction.ErrorDescription + " [" + this.objExtraction.ErrorCode + "]";
+                this.labStatus.Text = "Capture Failed! - " + this.objExtraction.ErrorDescription + " [" + this.objExtraction.ErrorCode + "]";
             }
             else
             {
@@ -85,8 +84,7 @@ namespace NImgConverterDemoCSharp
                 this.objFPImage.Export();
                 if (this.objFPImage.ErrorCode != 0)
                 {
-                    StatusBarPanel labStatus = this.labStatus;
-                    labStatus.Text = "Image Export Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
+                    this.labStatus.Text = "Image Export Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
                 }
                 else
                 {
@@ -111,8 +109,7 @@ namespace NImgConverterDemoCSharp
                 this.objFPData.ImportImage(this.objFPImage.ImageWidth, this.objFPImage.ImageHeight, this.m_rawData);
                 if (this.objFPData.ErrorCode != 0)
                 {
-                    StatusBarPanel labStatus = this.labStatus;
-                    labStatus.Text = "Image Export Failed! - " + this.objFPData.ErrorDescription + " [" + this.objFPData.ErrorCode + "]";
+                    this.labStatus.Text = "Image Export Failed! - " + this.objFPData.ErrorDescription + " [" + this.objFPData.ErrorCode + "]";
                 }
                 else
                 {
@@ -122,16 +119,14 @@ namespace NImgConverterDemoCSharp
                     byte[] imageDataFromFile = this.GetImageDataFromFile();
                     if (imageDataFromFile == null)
                     {
-                        StatusBarPanel labStatus2 = this.labStatus;
-                        labStatus2.Text = "file load Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
+                        this.labStatus.Text = "file load Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
                     }
                     else
                     {
                         this.objFPData.ImportImage(this.objFPImage.ImageWidth, this.objFPImage.ImageHeight, imageDataFromFile);
                         if (this.objFPData.ErrorCode != 0)
                         {
-                            StatusBarPanel labStatus3 = this.labStatus;
-                            labStatus3.Text = "Image Export Failed! - " + this.objFPData.ErrorDescription + " [" + this.objFPData.ErrorCode + "]";
+                            this.labStatus.Text = "Image Export Failed! - " + this.objFPData.ErrorDescription + " [" + this.objFPData.ErrorCode + "]";
                         }
                         else
                         {
@@ -142,8 +137,7 @@ namespace NImgConverterDemoCSharp
                             this.objMatching.VerifyMatch(capturedBIR, loadedBIR);
                             if (this.objMatching.ErrorCode != 0)
                             {
-                                StatusBarPanel labStatus4 = this.labStatus;
-                                labStatus4.Text = "Verify Function Failed! - " + this.objMatching.ErrorDescription + " [" + this.objMatching.ErrorCode + "]";
+                                this.labStatus.Text = "Verify Function Failed! - " + this.objMatching.ErrorDescription + " [" + this.objMatching.ErrorCode + "]";
                             }
                             else if (this.objMatching.MatchingResult == 1)
                             {
@@ -189,8 +183,7 @@ namespace NImgConverterDemoCSharp
                 this.m_bmpData = (byte[])this.objFPImage.ConvertRawToBmp(this.objFPImage.ImageWidth, this.objFPImage.ImageHeight, this.m_rawData);
                 if (this.objFPImage.ErrorCode != 0)
                 {
-                    StatusBarPanel labStatus = this.labStatus;
-                    labStatus.Text = "ConvertRawToBmp Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
+                    this.labStatus.Text = "ConvertRawToBmp Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
                 }
                 else
                 {
@@ -224,8 +217,7 @@ namespace NImgConverterDemoCSharp
                 this.m_jpgData = (byte[])this.objFPImage.ConvertRawToJpg(this.objFPImage.ImageWidth, this.objFPImage.ImageHeight, this.m_rawData, jpegQuality);
                 if (this.objFPImage.ErrorCode != 0)
                 {
-                    StatusBarPanel labStatus = this.labStatus;
-                    labStatus.Text = "ConvertRawToJpg Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
+                    this.labStatus.Text = "ConvertRawToJpg Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
                 }
                 else
                 {
@@ -258,8 +250,7 @@ namespace NImgConverterDemoCSharp
                 this.m_wsqData = (byte[])this.objFPImage.ConvertRawToWsq(this.objFPImage.ImageWidth, this.objFPImage.ImageHeight, this.m_rawData, bitRate);
                 if (this.objFPImage.ErrorCode != 0)
                 {
-                    StatusBarPanel labStatus = this.labStatus;
-                    labStatus.Text = "ConvertRawToWsq Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
+                    this.labStatus.Text = "ConvertRawToWsq Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
                 }
                 else
                 {
@@ -292,8 +283,7 @@ namespace NImgConverterDemoCSharp
                 if (this.objFPImage.ErrorCode != 0)
                 {
                     this.m_rawData = lastRawData;
-                    StatusBarPanel labStatus = this.labStatus;
-                    labStatus.Text = "ConvertWsqToRaw Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
+                    this.labStatus.Text = "ConvertWsqToRaw Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
                 }
                 else
                 {
@@ -325,8 +315,7 @@ namespace NImgConverterDemoCSharp
                 if (this.objFPImage.ErrorCode != 0)
                 {
                     this.m_rawData = lastRawData;
-                    StatusBarPanel labStatus = this.labStatus;
-                    labStatus.Text = "ConvertBmpToRaw Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
+                    this.labStatus.Text = "ConvertBmpToRaw Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
                 }
                 else
                 {
@@ -358,8 +347,7 @@ namespace NImgConverterDemoCSharp
                 if (this.objFPImage.ErrorCode != 0)
                 {
                     this.m_rawData = lastRawData;
-                    StatusBarPanel labStatus = this.labStatus;
-                    labStatus.Text = "ConvertJpgToRaw Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
+                    this.labStatus.Text = "ConvertJpgToRaw Failed! - " + this.objFPImage.ErrorDescription + " [" + this.objFPImage.ErrorCode + "]";
                 }
                 else
                 {
@@ -376,22 +364,21 @@ namespace NImgConverterDemoCSharp
         private byte[] GetImageDataFromFile()
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
-            string fileName = "";
             openFileDialog.Filter = "RAW files (*.raw)|*.raw|All files (*.*)|*.*";
             if (openFileDialog.ShowDialog(this) != DialogResult.OK)
             {
                 return null;
             }
-            fileName = openFileDialog.FileName;
+            string fileName = openFileDialog.FileName;
             if (fileName == "")
             {
                 return null;
             }
             System.IO.FileStream stream = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             System.IO.BinaryReader reader = new System.IO.BinaryReader(stream);
-            uint m_imageSizeBmp = (uint)stream.Length;
-            byte[] buffer = new byte[m_imageSizeBmp];
-            reader.Read(buffer, 0, (int)m_imageSizeBmp);
+            int imageSize = (int)stream.Length;
+            byte[] buffer = new byte[imageSize];
+            reader.Read(buffer, 0, imageSize);
             reader.Close();
             stream.Close();
             return buffer;
@@ -420,8 +407,7 @@ namespace NImgConverterDemoCSharp
             }
             else
             {
-                StatusBarPanel labStatus = this.labStatus;
-                labStatus.Text = "Device Open Failed! - " + this.objDevice.ErrorDescription + " [" + this.objDevice.ErrorCode + "]";
+                this.labStatus.Text = "Device Open Failed! - " + this.objDevice.ErrorDescription + " [" + this.objDevice.ErrorCode + "]";
             }
         }
 
@@ -441,8 +427,7 @@ namespace NImgConverterDemoCSharp
             for (int index = 0; index < this.objDevice.EnumCount; index++)
             {
                 // "D2" pads the instance number, so 3 shows as "03".
-                object[] objArray1 = new object[] { this.objDevice.get_EnumDeviceName(index), " (ID:", this.objDevice.get_EnumDeviceInstance(index).ToString("D2"), ")" };
-                this.comboDevice.Items.Add(string.Concat(objArray1));
+                this.comboDevice.Items.Add(this.objDevice.get_EnumDeviceName(index) + " (ID:" + this.objDevice.get_EnumDeviceInstance(index).ToString("D2") + ")");
             }
             this.comboDevice.SelectedIndex = 0;
             // These values replace the designer defaults (JPEG bar 1 with label "100", WSQ bar 10
@@ -466,11 +451,11 @@ namespace NImgConverterDemoCSharp
             stream.Close();
         }
 
-        private void trackBar1_Scroll(object sender, EventArgs e)
+        private void trackBarWsqQuality_Scroll(object sender, EventArgs e)
         {
             // Float division keeps the fraction: a bar value of 75 gives 0.75, and the 10..700
             // range gives 0.1..7.0. Integer division would turn 75 into 0.
-            float fWsqRate = (float)(this.trackBarWsqQuality.Value / 100f);
+            float fWsqRate = this.trackBarWsqQuality.Value / 100f;
             this.labelWsqQuality.Text = fWsqRate.ToString();
         }
 
@@ -667,7 +652,7 @@ namespace NImgConverterDemoCSharp
             this.trackBarWsqQuality.TabIndex = 3;
             this.trackBarWsqQuality.TickStyle = TickStyle.None;
             this.trackBarWsqQuality.Value = 10;
-            this.trackBarWsqQuality.Scroll += new EventHandler(this.trackBar1_Scroll);
+            this.trackBarWsqQuality.Scroll += new EventHandler(this.trackBarWsqQuality_Scroll);
             this.labelJpgQuality.AutoSize = true;
             this.labelJpgQuality.Location = new System.Drawing.Point(0x11c, 40);
             this.labelJpgQuality.Name = "labelJpgQuality";

@@ -47,7 +47,7 @@ namespace Security.Tests
             Field<TrackBar>("trackBarJpgQuality").Value = 42;
             Press("trackBarJpgQuality_Scroll");
             Field<TrackBar>("trackBarWsqQuality").Value = 150;
-            Press("trackBar1_Scroll");
+            Press("trackBarWsqQuality_Scroll");
             Assert.Equal("42", Field<Label>("labelJpgQuality").Text);
             Assert.Equal((1.5f).ToString(), Field<Label>("labelWsqQuality").Text);
         }
