@@ -11,10 +11,10 @@ namespace WebServiceBelbetro
     /// </summary>
     public class ComercioDataContext : DataContext
     {
-        static readonly MappingSource Mapping = XmlMappingSource.FromStream(typeof(ComercioDataContext).Assembly.GetManifestResourceStream("Comercio.map"));
+        static readonly MappingSource ComercioMap = XmlMappingSource.FromStream(typeof(ComercioDataContext).Assembly.GetManifestResourceStream("Comercio.map"));
 
         public ComercioDataContext()
-            : base(ConfigurationManager.ConnectionStrings["ComercioConnectionString"].ConnectionString, Mapping)
+            : base(ConfigurationManager.ConnectionStrings["ComercioConnectionString"].ConnectionString, ComercioMap)
         {
         }
 
