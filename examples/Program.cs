@@ -49,7 +49,7 @@ namespace Examples
             NBioScan scan = new NBioScan();
             Show("init", scan.m_dwResult);
             NBioScan.Type.VERSION version;
-            Show("version " + (scan.GetVersion(out version) == 0 ? version.Major + "." + version.Minor : ""), scan.m_dwResult);
+            Show("version " + (scan.GetVersion(out version) == NBioScan.Error.NONE ? version.Major + "." + version.Minor : ""), scan.m_dwResult);
             uint count;
             short[] ids;
             NBioScan.Type.DEVICE_INFO_EX[] infos;
@@ -63,7 +63,7 @@ namespace Examples
                 return;
             Console.WriteLine("image " + first.Width + " x " + first.Height);
             NBioScan.Type.QUALITY_INFO_0 quality;
-            Show("quality " + (scan.GetQualityInfo(first, out quality) == 0 ? quality.FingerCount + " finger(s), first " + quality.Quality[0] : ""), scan.m_dwResult);
+            Show("quality " + (scan.GetQualityInfo(first, out quality) == NBioScan.Error.NONE ? quality.FingerCount + " finger(s), first " + quality.Quality[0] : ""), scan.m_dwResult);
 
             NBioScan.Type.PROCESS_OPTION option = new NBioScan.Type.PROCESS_OPTION();
             option.TemplateType = NBioScan.Type.TEMPLATE_TYPE.ISO;
@@ -80,7 +80,7 @@ namespace Examples
             }
 
             NBioScan.Type.SEGMENT_IMAGES segments;
-            Show("segment " + (scan.SegmentImage(first, 200, 300, out segments) == 0 ? segments.ImageCount + " image(s)" : ""), scan.m_dwResult);
+            Show("segment " + (scan.SegmentImage(first, 200, 300, out segments) == NBioScan.Error.NONE ? segments.ImageCount + " image(s)" : ""), scan.m_dwResult);
             Show("close", scan.CloseDevice(scan.GetOpenedDeviceID()));
         }
 

@@ -7,7 +7,7 @@ namespace NITGEN.SDK.NBioScan
     {
         public unsafe UInt32 EnumerateDevice(out UInt32 NumDevice, out Int16[] DeviceID, out Type.DEVICE_INFO_EX[] DeviceInfoEx)
         {
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             NumDevice = 0;
             DeviceID = new Int16[0];
             DeviceInfoEx = new Type.DEVICE_INFO_EX[0];
@@ -62,7 +62,7 @@ namespace NITGEN.SDK.NBioScan
                 return this.m_dwResult;
             }
 
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             // As in Capture, the managed class is marshalled to its native form and read back as
             // the internal struct; the GC.KeepAlive after the call keeps AdjustOption and its
             // delegate alive until the call returns.
@@ -85,7 +85,7 @@ namespace NITGEN.SDK.NBioScan
                 return this.m_dwResult;
             }
 
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
 
             _NBioScan_PROCESS_OPTION mProcessOption = new _NBioScan_PROCESS_OPTION();
             mProcessOption.TemplateType = ProcessOption.TemplateType;

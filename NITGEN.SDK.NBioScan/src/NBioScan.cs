@@ -575,9 +575,9 @@ namespace NITGEN.SDK.NBioScan
 
         ~NBioScan()
         {
-            // The library is terminated only when Init returned a handle; INVALID_HANDLE is 0, so
-            // a failed init is skipped.
-            if (this.m_hNBioScan > 0)
+            // The library is terminated only when Init returned a handle, so a failed init is
+            // skipped.
+            if (this.m_hNBioScan != Type.INVALID_HANDLE)
             {
                 NBioScan_Terminate(out this.m_hNBioScan);
             }
@@ -585,7 +585,7 @@ namespace NITGEN.SDK.NBioScan
 
         public unsafe UInt32 GetVersion(out Type.VERSION Version)
         {
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             Type.VERSION mVersion = new Type.VERSION();
             this.m_dwResult = NBioScan_GetVersion(this.m_hNBioScan, &mVersion);
             Version = mVersion;
@@ -594,7 +594,7 @@ namespace NITGEN.SDK.NBioScan
 
         public unsafe UInt32 GetInitInfo(out Type.INIT_INFO_0 InitInfo)
         {
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             Type.INIT_INFO_0 mInitInfo = new Type.INIT_INFO_0();
             // Structure type 0 selects the INIT_INFO_0 layout; the same value is passed as
             // nStructureType.
@@ -606,7 +606,7 @@ namespace NITGEN.SDK.NBioScan
 
         public unsafe UInt32 SetInitInfo(Type.INIT_INFO_0 InitInfo)
         {
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             Type.INIT_INFO_0 mInitInfo = new Type.INIT_INFO_0();
             mInitInfo = InitInfo;
             // The caller's StructureType is overwritten so it always agrees with the layout passed
@@ -618,7 +618,7 @@ namespace NITGEN.SDK.NBioScan
 
         public UInt32 EnumerateDevice(out UInt32 NumDevice, out Int16[] DeviceID)
         {
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             Type.DEVICE_INFO_EX[] DeviceInfoEx;
             this.m_dwResult = this.EnumerateDevice(out NumDevice, out DeviceID, out DeviceInfoEx);
             return this.m_dwResult;
@@ -626,21 +626,21 @@ namespace NITGEN.SDK.NBioScan
 
         public UInt32 OpenDevice(Int16 DeviceID)
         {
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             this.m_dwResult = NBioScan_OpenDevice(this.m_hNBioScan, DeviceID);
             return this.m_dwResult;
         }
 
         public UInt32 CloseDevice(Int16 DeviceID)
         {
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             this.m_dwResult = NBioScan_CloseDevice(this.m_hNBioScan, DeviceID);
             return this.m_dwResult;
         }
 
         public unsafe UInt32 GetDeviceInfo(Int16 DeviceID, out Type.DEVICE_INFO_0 DeviceInfo)
         {
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             Type.DEVICE_INFO_0 mDeviceInfo = new Type.DEVICE_INFO_0();
             // Structure type 0 selects the DEVICE_INFO_0 layout expected by the native call.
             mDeviceInfo.StructureType = 0;
@@ -651,7 +651,7 @@ namespace NITGEN.SDK.NBioScan
 
         public unsafe UInt32 SetDeviceInfo(Int16 DeviceID, Type.DEVICE_INFO_0 DeviceInfo)
         {
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             Type.DEVICE_INFO_0 mDeviceInfo = new Type.DEVICE_INFO_0();
             mDeviceInfo = DeviceInfo;
             // The caller's StructureType is forced to 0; the read-only size and support fields are
@@ -663,14 +663,14 @@ namespace NITGEN.SDK.NBioScan
 
         public UInt32 WriteDataToDevice(Byte nIndex, Byte nData)
         {
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             this.m_dwResult = NBioScan_WriteDataToDevice(this.m_hNBioScan, nIndex, nData);
             return this.m_dwResult;
         }
 
         public unsafe UInt32 ReadDataFromDevice(Byte nIndex, out Byte nData)
         {
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             Byte mnData = 0;
             this.m_dwResult = NBioScan_ReadDataFromDevice(this.m_hNBioScan, nIndex, &mnData);
             nData = mnData;
@@ -679,7 +679,7 @@ namespace NITGEN.SDK.NBioScan
 
         public unsafe UInt32 DeviceIoControl(UInt32 dwIoControlCode, Byte[] lpInBuffer, out Byte[] lpOutBuffer)
         {
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
 
             lpOutBuffer = null;
 
@@ -712,12 +712,12 @@ namespace NITGEN.SDK.NBioScan
 
         public unsafe UInt32 CheckFinger(out Boolean bExistFinger)
         {
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             Int32 mpExistFinger = 0;
             this.m_dwResult = NBioScan_CheckFinger(this.m_hNBioScan, &mpExistFinger);
             // Only the exact value TRUE (1) counts as a finger being present; any other nonzero
             // value reads as false.
-            bExistFinger = mpExistFinger == Type.TRUE ? true : false;
+            bExistFinger = mpExistFinger == Type.TRUE;
             return this.m_dwResult;
         }
 
@@ -734,7 +734,7 @@ namespace NITGEN.SDK.NBioScan
                 return this.m_dwResult;
             }
 
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             _NBioScan_CAPTURE_OPTION mNBioScan_CaptureOption = new _NBioScan_CAPTURE_OPTION();
 
             
@@ -790,7 +790,7 @@ namespace NITGEN.SDK.NBioScan
                 return this.m_dwResult;
             }
 
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
 
             Int32 tpMatchScore = 0;
             Int32 tpHitNumber = 0;
@@ -833,7 +833,7 @@ namespace NITGEN.SDK.NBioScan
                 return this.m_dwResult;
             }
 
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
             
             _NBioScan_CAPTURED_IMAGE* tpCapturedImage = stackalloc _NBioScan_CAPTURED_IMAGE[1];
             // The native image must hold Width times Height bytes, one byte per pixel;
@@ -898,7 +898,7 @@ namespace NITGEN.SDK.NBioScan
                 return this.m_dwResult;
             }
 
-            this.m_dwResult = 0;
+            this.m_dwResult = Error.NONE;
 
             _NBioScan_CAPTURED_IMAGE* tpCapturedImage = stackalloc _NBioScan_CAPTURED_IMAGE[1];
             // This uses the same one-byte-per-pixel size rule as SegmentImage; the buffer is freed
