@@ -40,12 +40,12 @@ namespace VendasComercio
                     if (Tabela.Rows.Count == 0)
                         throw new Exception("Login Inválido");
 
-                    FormsAuthenticationTicket doador;
+                    FormsAuthenticationTicket ticket;
 
                     string cookie;
 
-                    doador = new FormsAuthenticationTicket(Tabela.Rows[0]["Nome"].ToString(), true, 20);
-                    cookie = FormsAuthentication.Encrypt(doador);
+                    ticket = new FormsAuthenticationTicket(Tabela.Rows[0]["Nome"].ToString(), true, 20);
+                    cookie = FormsAuthentication.Encrypt(ticket);
 
                     Response.Cookies.Add(new HttpCookie(FormsAuthentication.FormsCookieName, cookie));
                     FormsAuthentication.RedirectFromLoginPage(Tabela.Rows[0]["Nome"].ToString(), true);

@@ -62,11 +62,11 @@ namespace WebServiceBelbetro
         {
             using (ComercioDataContext con = new ComercioDataContext())
             {
-                PRODUTO produtos = con.PRODUTOs.Single(f => f.IDPRODUTO == produto.IDPRODUTO);
-                produtos.NOME = produto.NOME;
-                produtos.PRECOSEMCOMISSAO = produto.PRECOSEMCOMISSAO;
-                produtos.UNIDADE = produto.UNIDADE;
-                produtos.ATIVO = produto.ATIVO;
+                PRODUTO produtoGravado = con.PRODUTOs.Single(f => f.IDPRODUTO == produto.IDPRODUTO);
+                produtoGravado.NOME = produto.NOME;
+                produtoGravado.PRECOSEMCOMISSAO = produto.PRECOSEMCOMISSAO;
+                produtoGravado.UNIDADE = produto.UNIDADE;
+                produtoGravado.ATIVO = produto.ATIVO;
                 con.SubmitChanges();
             }
         }
@@ -85,8 +85,7 @@ namespace WebServiceBelbetro
         {
             using (ComercioDataContext con = new ComercioDataContext())
             {
-                System.Collections.Generic.IEnumerable<PRODUTO> query =con.PRODUTOs;
-                con.PRODUTOs.DeleteAllOnSubmit(query);
+                con.PRODUTOs.DeleteAllOnSubmit(con.PRODUTOs);
                 con.SubmitChanges();
             }
         }
