@@ -1,8 +1,5 @@
 namespace RN.Faturamento
 {
-    /// <summary>
-    /// The Nome auto-property satisfies the IPessoa member of the same name.
-    /// </summary>
     public class Aluno:IPessoa
     {
         public void GetNome()

@@ -9,9 +9,6 @@ namespace RN.Pessoa
         {
         }
         
-        /// <summary>
-        /// Nested type, so it is referenced as Cliente.TipoPessoa; its default value is Fisica.
-        /// </summary>
         public enum TipoPessoa
         {
             Fisica,
